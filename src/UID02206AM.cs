@@ -939,7 +939,9 @@ namespace Ixlelin.UserPanel
             objCondition.Equals("ARE_NO", _Entity.ARE_NO);
 
             // Only records the user is allowed to update can be found here. A record outside the
-            // user's rights is reported as DataNotFd, just like a missing one.
+            // user's rights is reported as DataNotFd, just like a missing one. TABLE_NAME is set
+            // back to the header table, because Verify left it on the last lookup table.
+            _DataPermission.TABLE_NAME = "AREHDTM";
             _DataPermission.UpdateCondition(objCondition);
             EntityObject objResult = (EntityObject)Trans.RetrieveEntity(objRetrieveEntity);
             if (objResult != null)
