@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.IO;
+using System.Reflection;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -18,6 +20,17 @@ namespace Ixlelin.Tests
 	internal static class TestDb
 	{
 		internal static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
+		private static readonly FieldInfo ConfigSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+		private static readonly object AppConfig = ConfigSystem.GetValue(null);
+
+		/// <summary>
+		/// Outside a host, Mono's System.Web replaces the configuration with one that finds no
+		/// Web.config once a request exists; this puts the tests' App.config back.
+		/// </summary>
+		internal static void KeepAppConfig()
+		{
+			ConfigSystem.SetValue(null, AppConfig);
+		}
 
 		internal static void Fresh()
 		{
