@@ -68,6 +68,10 @@ namespace Ixlelin.Tests
 					objValues[objField.Groups[1].Value] = HttpUtility.HtmlDecode(objField.Groups[2].Success ? objField.Groups[2].Value : objField.Groups[3].Value);
 				}
 			}
+			foreach (Match objSelect in Regex.Matches(cShown, "<select name=\"([^\"]+)\">(?:<option value=\"([^\"]*)\"(?! selected).*?</option>)*?(?:<option value=\"([^\"]*)\" selected|</select>)"))
+			{
+				objValues[objSelect.Groups[1].Value] = objSelect.Groups[3].Success ? objSelect.Groups[3].Value : objSelect.Groups[2].Captures[0].Value;
+			}
 			objValues.Remove("ZZLiveBlock");
 			string[] cSet = new[] { "ZZEventArgs", cArgs, "ZZEventStatus", cStatus }.Concat(cChanges).ToArray();
 			for (int i = 0; i < cSet.Length; i += 2)
