@@ -316,14 +316,13 @@ namespace Ixlelin.Framework
 
 		public void Process()
 		{
-			string cWhere = "WHERE COMP_CODE = @p1 AND ODTP_CODE = @p2 AND ODTP_CLASS_CODE = @p3";
-			List<VContexts> objRows = ZZQuery.Rows(_Trans, "LAST_NO", "FROM ZZHDKEY " + cWhere, null, _COMP_CODE, _ODTP_CODE, _ODTP_CLASS_CODE);
+			string cWhere = "WHERE COMP_CODE = @p0 AND ODTP_CODE = @p1 AND ODTP_CLASS_CODE = @p2";
+			List<VContexts> objRows = ZZQuery.Rows(_Trans, "LAST_NO", "FROM ZZHDKEY " + cWhere, _COMP_CODE, _ODTP_CODE, _ODTP_CLASS_CODE);
 			int nNext = objRows.Count == 0 ? 1 : objRows[0].getInteger("LAST_NO") + 1;
 			ZZQuery.Execute(_Trans, objRows.Count == 0
-				? "INSERT INTO ZZHDKEY (LAST_NO, COMP_CODE, ODTP_CODE, ODTP_CLASS_CODE) VALUES (@p0, @p1, @p2, @p3)"
-				: "UPDATE ZZHDKEY SET LAST_NO = @p0 " + cWhere, nNext, _COMP_CODE, _ODTP_CODE, _ODTP_CLASS_CODE);
-			string cNumber = nNext.ToString(CultureInfo.InvariantCulture);
-			_ORD_NO = _ODTP_CODE + cNumber.PadLeft(Math.Max(12 - _ODTP_CODE.Length, cNumber.Length), '0');
+				? "INSERT INTO ZZHDKEY (COMP_CODE, ODTP_CODE, ODTP_CLASS_CODE, LAST_NO) VALUES (@p0, @p1, @p2, @p3)"
+				: "UPDATE ZZHDKEY SET LAST_NO = @p3 " + cWhere, _COMP_CODE, _ODTP_CODE, _ODTP_CLASS_CODE, nNext);
+			_ORD_NO = _ODTP_CODE + nNext.ToString(CultureInfo.InvariantCulture).PadLeft(Math.Max(0, 12 - _ODTP_CODE.Length), '0');
 		}
 	}
 

@@ -166,11 +166,11 @@ namespace Ixlelin.Framework.Util
 		/// </summary>
 		public static string XRequest(string cName)
 		{
-			HttpContext objContext = HttpContext.Current;
-			if (objContext == null)
-			{
-				return "";
-			}
+			return HttpContext.Current == null ? "" : XRequest(HttpContext.Current, cName);
+		}
+
+		internal static string XRequest(HttpContext objContext, string cName)
+		{
 			return objContext.Request.Form[cName] ?? objContext.Request.QueryString[cName] ?? "";
 		}
 

@@ -93,7 +93,7 @@ namespace Ixlelin.Framework.UI
 		{
 			foreach (string cKey in Keys)
 			{
-				_Values[cKey] = objHttpContext.Request.Form[cKey] ?? objHttpContext.Request.QueryString[cKey];
+				_Values[cKey] = ZZGeneral.XRequest(objHttpContext, cKey);
 			}
 		}
 

@@ -116,8 +116,8 @@ namespace Ixlelin.Framework.UI
 		/// </summary>
 		public void OnInit(HttpContext objHttpContext)
 		{
-			string cPage = objHttpContext.Request.Form[_Name + "_PAGE"] ?? objHttpContext.Request.QueryString[_Name + "_PAGE"];
-			if (cPage != null)
+			string cPage = ZZGeneral.XRequest(objHttpContext, _Name + "_PAGE");
+			if (cPage != "")
 			{
 				_VIEW_STATUS["PAGE"] = cPage;
 			}

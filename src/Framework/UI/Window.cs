@@ -319,15 +319,14 @@ function ZZPage(name, page) { ZZForm().elements[name + '_PAGE'].value = page; ZZ
 		/// </summary>
 		public void OnInit(HttpContext objHttpContext)
 		{
-			Func<string, string, string> Posted = (cName, cText) => objHttpContext.Request.Form[cName] ?? objHttpContext.Request.QueryString[cName] ?? cText;
 			foreach (AComponent objComponent in _WebForm == null ? new List<AComponent>() : _WebForm.Objects)
 			{
-				objComponent.Text = Posted(objComponent.Name, objComponent.Text);
+				objComponent.Text = ZZGeneral.XRequest(objHttpContext, objComponent.Name);
 			}
 			if (_Lookup != null)
 			{
-				_Lookup.Text = Posted(_Lookup.Name, _Lookup.Text);
-				_Lookup.XWebOption.Text = Posted(_Lookup.XWebOption.Name, _Lookup.XWebOption.Text);
+				_Lookup.Text = ZZGeneral.XRequest(objHttpContext, _Lookup.Name);
+				_Lookup.XWebOption.Text = ZZGeneral.XRequest(objHttpContext, _Lookup.XWebOption.Name);
 			}
 		}
 
