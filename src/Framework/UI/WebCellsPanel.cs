@@ -187,15 +187,12 @@ namespace Ixlelin.Framework.UI
 			return Math.Min(Math.Max(_VIEW_STATUS.getInteger("PAGE"), 1), nPages);
 		}
 
-		internal void Render(StringBuilder objHtml)
+		internal void Render(StringBuilder objHtml, ZZCaptions objCaptions)
 		{
 			if (!_IsRender)
 			{
 				return;
 			}
-			ZZCaptions objCaptions = new ZZCaptions();
-			objCaptions.DbName = _DbName;
-			objCaptions.LoadCaption();
 			bool bActive = AComponent.InStatus(_STATUS_CODE, _VIEW_STATUS_CODE);
 			int nPage = Page();
 			objHtml.Append("<table class=\"zzlist\" id=\"" + AComponent.Encode(_Name) + "\"><tr>");

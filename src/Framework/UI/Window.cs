@@ -361,7 +361,7 @@ function ZZPage(name, page) { ZZForm().elements[name + '_PAGE'].value = page; ZZ
 			}
 			if (_WxfPanel != null)
 			{
-				_WxfPanel.Render(objHtml);
+				_WxfPanel.Render(objHtml, objCaptions);
 			}
 			foreach (string cKey in XStatus.Keys)
 			{
