@@ -402,8 +402,8 @@ namespace Ixlelin.UserPanel
             //取得Entity資料
             QueryRows Rows = new QueryRows(Trans);
             Rows.CommandText = oZZQLite.SQLStatement;
-            // Reading is capped at 10 rows here, whatever Top was requested.
-            Rows.Top = 10;
+            // Reads as many rows as the statement asks for, so the extra row shows more data.
+            Rows.Top = oZZSQLStatement.Restrict;
             Rows.Open();
 
             Wxf wxf = new Wxf();
@@ -565,7 +565,9 @@ namespace Ixlelin.UserPanel
                     objRetrieveEntity.OrderBy("ARE_NO", objOrderByAsc);
                     break;
             }
-            // Restricts the header query to records the user's data rights allow.
+            // Restricts the header query to records the user's data rights allow. TABLE_NAME is
+            // set back to the header table, because earlier calls leave it on a lookup table.
+            _DataPermission.TABLE_NAME = "AREHDTM";
             _DataPermission.AccessCondition(objCondition);
 
             List<AREHDTMEntity> objAREHDTMEntitys = Trans.RetrieveEntitys<AREHDTMEntity>(objRetrieveEntity);
@@ -1120,7 +1122,8 @@ namespace Ixlelin.UserPanel
             objCondition = objRetrieveEntity.NewCondition();
             objCondition.Equals("ARE_NO", _Entity.ARE_NO);
             // The second read is limited to records the user may delete. A record outside those
-            // rights is reported as DataNotFd.
+            // rights is reported as DataNotFd. TABLE_NAME is set back to the header table first.
+            _DataPermission.TABLE_NAME = "AREHDTM";
             _DataPermission.DeleteCondition(objCondition);
             EntityObject objResult = (EntityObject)Trans.RetrieveEntity(objRetrieveEntity);
             if (objResult != null)

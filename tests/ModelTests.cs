@@ -192,10 +192,14 @@ namespace Ixlelin.Tests
 		{
 			TestDb.Receipt("RC0000000001", "Draft", 50, "D 1;C 2");
 			TestDb.Receipt("RC0000000002", "Draft", 50, "D 3");
+			TestDb.Receipt("RC0000000003", "Draft", 65, "");
 			UID02206AM objModel = Model();
 			UID02206AE objEntity = new UID02206AE();
 			objEntity.ARE_NO = "RC0000000001";
 			Assert.Empty(objModel.Delete(objEntity).Exceptions);
+			// Above ADMIN's delete right 60 on AREHDTM, also after a retrieve of the masters.
+			objModel.Retrieves(Event("FIRST"), new UID02206AE());
+			Assert.Equal(new[] { "ARE_NO:DataNotFd" }, Errors(objModel.Delete(Key("RC0000000003"))));
 			objEntity.ARE_NO = "RC9";
 			Assert.Equal(new[] { "ARE_NO:DataNotFd" }, Errors(objModel.Delete(objEntity)));
 			_Trans.Commit();
@@ -212,6 +216,8 @@ namespace Ixlelin.Tests
 			TestDb.Receipt("RC0000000001", "Draft", 50, "");
 			TestDb.Receipt("RC0000000002", "Draft", 50, "");
 			TestDb.Receipt("RC0000000003", "Draft", 50, "");
+			// Above ADMIN's access right 90 on AREHDTM: never found.
+			TestDb.Receipt("RC0000000004", "Draft", 95, "");
 			objModel = Model();
 
 			UID02206AE objLast = objModel.Retrieves(Event("LAST"), new UID02206AE());
@@ -278,7 +284,7 @@ namespace Ixlelin.Tests
 			XEventArgs objArgs = Event("");
 			objArgs.Top = 20;
 			List<VContexts> objRows = objModel.Search(objArgs, new UID02206AE()).Wxf.Rows;
-			Assert.Equal(10, objRows.Count);
+			Assert.Equal(12, objRows.Count);
 			Spliter objSpliter = new Spliter(objRows[0].getValue("PK_DATA"));
 			objSpliter.DecodeBase64 = true;
 			objSpliter.Split();
