@@ -88,7 +88,7 @@ namespace Ixlelin.UserPanel
 					_XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "ARE_NO";
 
 					_UID02206AV.ZZPanels["UID02206A", "lookup"] = _UID02206AV.ZZLookup;
-					_UID02206AV.ZZPanels["UID02206A", "column"] = _UID02206AV.ZZLookup;
+					_UID02206AV.ZZPanels["UID02206A", "column"] = _UID02206AV.ZZWebOption;
 				}
 			}
 			else if (cDefined_Code == "PICKUP")
@@ -271,8 +271,8 @@ namespace Ixlelin.UserPanel
 
 		/// <summary>
 		/// The model shares base.Trans, so its work is inside this one transaction. A
-		/// LogisticException is added to the view's exceptions; any other exception is only logged.
-		/// A failed rollback is caught so that Close in finally still runs.
+		/// LogisticException is added to the view's exceptions; any other exception is added as
+		/// one with its message. A failed rollback is logged so that Close in finally still runs.
 		/// </summary>
 		public override void Process()
 		{
@@ -304,13 +304,15 @@ namespace Ixlelin.UserPanel
 			}
 			catch (System.Exception ex)
 			{
+				_UID02206AV.Exceptions.Add(new LogisticException("UID02206A", ex.Message, ""));
 				ZZTrace.Error(ZFILE_NAME, ex);
 				try
 				{
 					Trans.RollBack();
 				}
-				catch (System.Exception)
+				catch (System.Exception exRollBack)
 				{
+					ZZTrace.Error(ZFILE_NAME, exRollBack);
 				}
 			}
 			finally

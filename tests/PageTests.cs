@@ -163,6 +163,11 @@ namespace Ixlelin.Tests
 			cHtml = Post("LB-ADMIN", cHtml, "UPDATE", "VIEW", "Txt_AREHDTM_CHQ_NO", "Q-3");
 			Assert.Contains("Status is posted and may not be changed or deleted", cHtml);
 			Assert.Equal("CHQ-RC0000000003", TestDb.Scalar("SELECT CHQ_NO FROM AREHDTM WHERE ARE_NO = 'RC0000000003'"));
+
+			TestDb.Execute("CREATE TRIGGER NoRoom BEFORE UPDATE ON AREHDTM BEGIN SELECT RAISE(ABORT, 'database or disk is full'); END");
+			cHtml = Post("LB-ADMIN", Post("LB-ADMIN", Page("LB-ADMIN"), "RETRIEVE", "UPDATE"), "UPDATE", "VIEW", "Txt_AREHDTM_CHQ_NO", "Q-4");
+			Assert.Contains("database or disk is full", cHtml);
+			Assert.True(Editable(cHtml, "AREHDTM_CHQ_NO"));
 		}
 
 		[Fact]
@@ -220,6 +225,12 @@ namespace Ixlelin.Tests
 			Page("LB-ADMIN", "lnk_AREHDTM_ARE_NO", "RC0000000002");
 
 			Assert.Equal("RC0000000002", Field(Page("LB-ADMIN", "ZZEventArgs", "RETRIEVE:ACTIVETAB"), "AREHDTM_ARE_NO"));
+
+			// A plain lookup, with no column posted, leaves its text out of the column a tab switch restores.
+			Page("LB-ADMIN", "ZZEventArgs", "RETRIEVE:LOOKUP", "Txt_Quick_Lookup", "RC0000000003");
+			string cHtml = Page("LB-ADMIN", "ZZEventArgs", "RETRIEVE:ACTIVETAB");
+			Assert.Equal("RC0000000003", Field(cHtml, "AREHDTM_ARE_NO"));
+			Assert.Equal("RC0000000001", Field(Post("LB-ADMIN", cHtml, "RETRIEVE:LOOKUP", "VIEW", "Txt_Quick_Lookup", "RC0000000001"), "AREHDTM_ARE_NO"));
 		}
 	}
 }

@@ -72,13 +72,17 @@ namespace Dot.StreamObject
 		}
 
 		/// <summary>
-		/// Rolls back what was not committed and closes the connection.
+		/// Rolls back what was not committed and closes the connection, also one whose transaction
+		/// could not begin.
 		/// </summary>
 		public void Close()
 		{
 			if (_Connection != null)
 			{
-				_Transaction.Rollback();
+				if (_Transaction != null)
+				{
+					_Transaction.Rollback();
+				}
 				_Connection.Close();
 				_Connection = null;
 				_Transaction = null;
