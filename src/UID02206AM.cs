@@ -238,15 +238,15 @@ namespace Ixlelin.UserPanel
             EntityObject objResult = (EntityObject)Trans.RetrieveEntity(objRetrieve);
             if (objResult != null)
             {
-                AREHDTMEntity objARELDTMEntity = (AREHDTMEntity)objResult;
+                AREHDTMEntity objAREHDTMEntity = (AREHDTMEntity)objResult;
                 Ixlelin.Framework.ZZStatusCheck objZZStatusCheck = new Ixlelin.Framework.ZZStatusCheck();
                 objZZStatusCheck.Trans = Trans;
                 // Asks whether the activity in ATVT_CODE, such as UPDATE, is allowed while the
                 // stored entry is in its current ODTP_STATUS. If it is not, the whole call aborts
                 // with an exception instead of a collected error.
-                if (!objZZStatusCheck.Validate("ODTP_CODE_HD", objARELDTMEntity.ODTP_STATUS, _Entity.ATVT_CODE))
+                if (!objZZStatusCheck.Validate("ODTP_CODE_HD", objAREHDTMEntity.ODTP_STATUS, _Entity.ATVT_CODE))
                 {
-                    throw new LogisticException("ODTP_STATUS", objZZStatusCheck.Caption, objARELDTMEntity.ODTP_STATUS);
+                    throw new LogisticException("ODTP_STATUS", objZZStatusCheck.Caption, objAREHDTMEntity.ODTP_STATUS);
                 }
             }
             return _Entity;
@@ -1108,12 +1108,12 @@ namespace Ixlelin.UserPanel
             EntityObject objResultTmp = (EntityObject)Trans.RetrieveEntity(objRetTmp);
             if (objResultTmp != null)
             {
-                AREHDTMEntity objARELDTMEntity = (AREHDTMEntity)objResultTmp;
+                AREHDTMEntity objAREHDTMEntity = (AREHDTMEntity)objResultTmp;
                 Ixlelin.Framework.ZZStatusCheck objZZStatusCheck = new Ixlelin.Framework.ZZStatusCheck();
                 objZZStatusCheck.Trans = Trans;
-                if (!objZZStatusCheck.Validate("ODTP_CODE_HD", objARELDTMEntity.ODTP_STATUS, _Entity.ATVT_CODE))
+                if (!objZZStatusCheck.Validate("ODTP_CODE_HD", objAREHDTMEntity.ODTP_STATUS, _Entity.ATVT_CODE))
                 {
-                    throw new LogisticException("ODTP_STATUS", objZZStatusCheck.Caption, objARELDTMEntity.ODTP_STATUS);
+                    throw new LogisticException("ODTP_STATUS", objZZStatusCheck.Caption, objAREHDTMEntity.ODTP_STATUS);
                 }
             }
 
@@ -1162,7 +1162,7 @@ namespace Ixlelin.UserPanel
         /// <summary>
         /// Hook for custom actions on this screen. It currently returns the entity unchanged.
         /// </summary>
-        public UID02206AE UserDefine(XEventArgs cMethod, UID02206AE _Entity)
+        public UID02206AE UserDefine(XEventArgs objEventArgs, UID02206AE _Entity)
         {
             return _Entity;
         }
