@@ -235,7 +235,7 @@ namespace Ixlelin.UserPanel
             objCondition = objRetrieve.NewCondition();
             objCondition.Equals("ARE_NO", _Entity.ARE_NO);
 
-            EntityObject objResult = (EntityObject)Trans.RetrieveEntity(objRetrieve);
+            EntityObject objResult = Trans.RetrieveEntity(objRetrieve);
             if (objResult != null)
             {
                 AREHDTMEntity objAREHDTMEntity = (AREHDTMEntity)objResult;
@@ -411,9 +411,8 @@ namespace Ixlelin.UserPanel
             // The grid columns are declared once, in the same order as the query's attribute
             // mappings. The row loop below reads values by that same position, so the two loops
             // must keep this order.
-            foreach (AttributeMapping attrMapping in oZZQLite.AttributeMappings)
+            foreach (AttributeMapping objAttributeMapping in oZZQLite.AttributeMappings)
             {
-                AttributeMapping objAttributeMapping = attrMapping;
                 wxf.XDeclare(objAttributeMapping);
             }
             wxf.XDeclareFinal();
@@ -426,9 +425,8 @@ namespace Ixlelin.UserPanel
                 wxf.AddNew();
 
                 int i = 0;
-                foreach (AttributeMapping attrMapping in oZZQLite.AttributeMappings)
+                foreach (AttributeMapping objAttributeMapping in oZZQLite.AttributeMappings)
                 {
-                    AttributeMapping objAttributeMapping = attrMapping;
                     object lookup_value = Rows[i];
                     wxf[objAttributeMapping.Name] = lookup_value;
 
@@ -475,7 +473,7 @@ namespace Ixlelin.UserPanel
             }
 
             CriteriaRetrieve objRetrieveEntity = new CriteriaRetrieve(typeof(AREHDTMEntity));
-            objRetrieveEntity.Top = (int)objEventArgs.Top;
+            objRetrieveEntity.Top = objEventArgs.Top;
             objCondition = objRetrieveEntity.NewCondition();
             // The configured sort direction decides what "next" means. With ascending order NEXT
             // looks for larger keys, and with descending order it looks for smaller keys.
@@ -532,18 +530,17 @@ namespace Ixlelin.UserPanel
                     LOOKUP_COLUMN_NAME += ";";
                     foreach (string COL_NAME in LOOKUP_COLUMN_NAME.Split(';'))
                     {
-                        string objLOOKUP_COLUMN_NAME = COL_NAME;
                         // When the event carries more than one data item, each column expression
                         // goes into its own nested condition group instead of directly onto the
                         // top condition.
                         if (objEventArgs.Data.Count > 1)
                         {
                             Condition objConditionGroup = objCondition.NewCondition();
-                            objConditionGroup.Expression(objLOOKUP_COLUMN_NAME, LOOKUP_DATA);
+                            objConditionGroup.Expression(COL_NAME, LOOKUP_DATA);
                         }
                         else
                         {
-                            objCondition.Expression(objLOOKUP_COLUMN_NAME, LOOKUP_DATA);
+                            objCondition.Expression(COL_NAME, LOOKUP_DATA);
                         }
                     }
                     objRetrieveEntity.OrderBy("ARE_NO", objOrderByAsc);
@@ -945,7 +942,7 @@ namespace Ixlelin.UserPanel
             // back to the header table, because Verify left it on the last lookup table.
             _DataPermission.TABLE_NAME = "AREHDTM";
             _DataPermission.UpdateCondition(objCondition);
-            EntityObject objResult = (EntityObject)Trans.RetrieveEntity(objRetrieveEntity);
+            EntityObject objResult = Trans.RetrieveEntity(objRetrieveEntity);
             if (objResult != null)
             {
                 if (objResult.Verified)
@@ -1105,7 +1102,7 @@ namespace Ixlelin.UserPanel
             objCondition = objRetTmp.NewCondition();
             objCondition.Equals("ARE_NO", _Entity.ARE_NO);
 
-            EntityObject objResultTmp = (EntityObject)Trans.RetrieveEntity(objRetTmp);
+            EntityObject objResultTmp = Trans.RetrieveEntity(objRetTmp);
             if (objResultTmp != null)
             {
                 AREHDTMEntity objAREHDTMEntity = (AREHDTMEntity)objResultTmp;
@@ -1125,7 +1122,7 @@ namespace Ixlelin.UserPanel
             // rights is reported as DataNotFd. TABLE_NAME is set back to the header table first.
             _DataPermission.TABLE_NAME = "AREHDTM";
             _DataPermission.DeleteCondition(objCondition);
-            EntityObject objResult = (EntityObject)Trans.RetrieveEntity(objRetrieveEntity);
+            EntityObject objResult = Trans.RetrieveEntity(objRetrieveEntity);
             if (objResult != null)
             {
                 if (objResult.Verified)
@@ -1140,8 +1137,7 @@ namespace Ixlelin.UserPanel
                     List<EntityObject> objAREDTLEntityContainer = Trans.RetrieveEntitys(objRetrieveAREDTL);
                     for (int j = 0; j < objAREDTLEntityContainer.Count; j++)
                     {
-                        AREDTLMEntity DeleteObjAREDTLEntity = (AREDTLMEntity)objAREDTLEntityContainer[j];
-                        Trans.DeleteEntity(DeleteObjAREDTLEntity);
+                        Trans.DeleteEntity(objAREDTLEntityContainer[j]);
                     }
                 }
                 else
