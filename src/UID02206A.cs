@@ -62,19 +62,19 @@ namespace Ixlelin.UserPanel
                         // Every column gets a leading ';', so the result reads
                         // ";AREHDTM.ARE_NO;AREHDTM.COMP_CODE;...". Only text columns of AREHDTM
                         // are listed, not the dates, amounts or DEPOSIT_BIT.
-                        string refx = "";
+                        string LOOK_ANY_COLUMN = "";
 
-						refx += ";AREHDTM.ARE_NO";
-						refx += ";AREHDTM.COMP_CODE";
-						refx += ";AREHDTM.ODTP_STATUS";
-						refx += ";AREHDTM.ODTP_CODE";
-						refx += ";AREHDTM.CCY_CODE";
-						refx += ";AREHDTM.CUS_CODE";
-						refx += ";AREHDTM.CHQ_NO";
-						refx += ";AREHDTM.ARE_ODTP_RMKS";
+						LOOK_ANY_COLUMN += ";AREHDTM.ARE_NO";
+						LOOK_ANY_COLUMN += ";AREHDTM.COMP_CODE";
+						LOOK_ANY_COLUMN += ";AREHDTM.ODTP_STATUS";
+						LOOK_ANY_COLUMN += ";AREHDTM.ODTP_CODE";
+						LOOK_ANY_COLUMN += ";AREHDTM.CCY_CODE";
+						LOOK_ANY_COLUMN += ";AREHDTM.CUS_CODE";
+						LOOK_ANY_COLUMN += ";AREHDTM.CHQ_NO";
+						LOOK_ANY_COLUMN += ";AREHDTM.ARE_ODTP_RMKS";
 
                         _XEventArgs.Data["LOOKUP_DATA"] = _UID02206AV.ZZLookup;
-                        _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = refx;
+                        _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = LOOK_ANY_COLUMN;
 
                         _UID02206AV.ZZPanels["UID02206A", "lookup"] = _UID02206AV.ZZLookup;
                         // The marker is stored instead of the column list, so ACTIVETAB restores
@@ -95,13 +95,13 @@ namespace Ixlelin.UserPanel
 			{
 				// ZZEventOpts holds key=value pairs separated by '|', with Base64-encoded values.
 				// Only ARE_NO is read, because that is the only key PK_DATA writes.
-				Spliter work = new Spliter(_UID02206AV.ZZEventOpts);
-				work.Separator = '|';
-				work.Separatorb = '=';
-				work.DecodeBase64 = true;
-				work.Split();
+				Spliter objSpliter = new Spliter(_UID02206AV.ZZEventOpts);
+				objSpliter.Separator = '|';
+				objSpliter.Separatorb = '=';
+				objSpliter.DecodeBase64 = true;
+				objSpliter.Split();
 
-				objEntity.ARE_NO = work["ARE_NO"];
+				objEntity.ARE_NO = objSpliter["ARE_NO"];
 			}
 			else if (cDefined_Code == "ACTIVETAB")
 			{
@@ -332,7 +332,6 @@ namespace Ixlelin.UserPanel
 		{
 			_UID02206AV.OnInit(objHttpContext);
 
-			base.DbName = _UID02206AV.DbName;
 			base.DbName = _UID02206AV.DbName;
 			base.ZZEventArgs = _UID02206AV.ZZEventArgs;
 			base.ZZVIEW_STATUS_CODE = _UID02206AV.ZZVIEW_STATUS_CODE;
