@@ -296,7 +296,7 @@ namespace Ixlelin.UserPanel
 			{
 				_WebOption.Add("ZZLOOKUP_ANY_COLUMN",_Captions.Caption(UID_CODE,"lbl_ZZLOOKUP_ANY_COLUMN"));
 				_WebOption.STATUS_CODE = "HIDDEN";
-				_WebOption.VIEW_STAGEU_CODE = "HIDDEN";;
+				_WebOption.VIEW_STAGEU_CODE = "HIDDEN";
 			}
 			// Each search option uses a "table.column" key. Render passes that key straight into
 			// the list filter, so it must name a column known to query QID02206A.

@@ -64,7 +64,7 @@ namespace Ixlelin.Tests
 		}
 
 		/// <summary>
-		/// A receipt with the given status and security right; sLines as "D 100;C 50".
+		/// A receipt with the given status and security right; cLines as "D 100;C 50".
 		/// </summary>
 		internal static void Receipt(string cNo, string cStatus, int nRight, string cLines)
 		{
